@@ -37,7 +37,7 @@ namespace WA10WifiSetupTool.Sources
             // The resource text holds a "%s" placeholder that is filled with the security types
             // this model accepts. DRS150 accepts OPEN, WEP and WPA / WPA2 PSK, and every other
             // model accepts only WPA / WPA2 PSK.
-            if (tmpProduct.Id == cProduct.Type.TYPE_DRS150)
+            if (tmpProduct.Id == cProduct.PRODUCT_TYPE.DR_S150)
             {
                 //DRS150の文字
                 label_availWifiList2.Text = moji.Replace("%s", "OPEN, WEP, WPA / WPA2 PSK");

@@ -39,7 +39,7 @@ namespace WA10WifiSetupTool.Sources
             label_detectDeviceItem1.Text = moji.Replace("%s", tmpProduct.Name);
 
             //装置がDRS150以外の記述
-            if (tmpProduct.Id != cProduct.Type.TYPE_DRS150)
+            if (tmpProduct.Id != cProduct.PRODUCT_TYPE.DR_S150)
             {
                 // For every model except DRS150, the second label is replaced with the resource
                 // keyed label_detectDeviceItem2DRS150. DRS150 keeps the XAML text.

@@ -27,7 +27,7 @@ namespace WA10WifiSetupTool.Sources
             string[] teisuu;
 
             //デバイスがDRS150の場合は、NONEとWEPがある。
-            if( StartPage.getProductType.Id == cProduct.Type.TYPE_DRS150)
+            if( StartPage.getProductType.Id == cProduct.PRODUCT_TYPE.DR_S150)
             {
                 // The last entry becomes the default through SelectedIndex = Length-1, so
                 // "WPA/WPA2 PSK" must stay last. These strings must match the checks in

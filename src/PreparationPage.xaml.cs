@@ -30,8 +30,8 @@ namespace WA10WifiSetupTool.Sources
                     break;
 
                 case cProduct.PRODUCT_TYPE.R50:
-                case cProduct.PRODUCT_TYPE.R30:
-                case cProduct.PRODUCT_TYPE.DRS150:
+                case cProduct.PRODUCT_TYPE.DR_S130:
+                case cProduct.PRODUCT_TYPE.DR_S150:
                     userControlWA10Prep.Enable(false);
                     userControlDRS150Prep.Enable(true);
                     break;

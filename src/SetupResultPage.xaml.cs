@@ -31,8 +31,8 @@ namespace WA10WifiSetupTool.Sources
                     break;
 
                 case cProduct.PRODUCT_TYPE.R50:
-                case cProduct.PRODUCT_TYPE.R30:
-                case cProduct.PRODUCT_TYPE.DRS150:
+                case cProduct.PRODUCT_TYPE.DR_S130:
+                case cProduct.PRODUCT_TYPE.DR_S150:
                     label_setupResult1_1.Visibility = Visibility.Hidden;
                     break;
 

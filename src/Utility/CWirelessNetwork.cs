@@ -1,3 +1,6 @@
+using WiFi.Win32.Interop;
+using WindowsNativeDotNet;
+
 namespace WA10WifiSetupTool.Sources.Utility
 {
     /// <summary>

@@ -11,6 +11,17 @@ using WA10WifiSetupTool.Sources.Utility;
 namespace WA10WifiSetupTool.Sources
 {
     /// <summary>
+    /// WiFi connect method.
+    /// </summary>
+    public enum EWIFIMETHOD
+    {
+        CURCONNECTWIFI = 0,
+        LISTWIFI,
+        INPUTOTHER,
+        NOSELECT
+    }
+
+    /// <summary>
     /// WiFi connect method selection page.
     /// </summary>
     public partial class SelectWifiMethodPage : Page
