@@ -285,7 +285,7 @@ namespace SystemCore.Common.NetworkProvider
 
             public void SetProfile(Wlan.WlanProfileFlags flags, string profileXml, bool overwrite)
             {
-                string name = Read(profileXml, "name");
+                string name = Read(Load(profileXml), "name");
                 lock (m_lock)
                 {
                     if (!overwrite && m_profiles.ContainsKey(name))
@@ -332,10 +332,11 @@ namespace SystemCore.Common.NetworkProvider
                         return false;
                     }
 
-                    string ssid = Read(xml, "name", "SSID");
-                    string auth = Read(xml, "authentication");
-                    string cipher = Read(xml, "encryption");
-                    string key = Read(xml, "keyMaterial");
+                    XmlDocument doc = Load(xml);
+                    string ssid = Read(doc, "name", "SSID");
+                    string auth = Read(doc, "authentication");
+                    string cipher = Read(doc, "encryption");
+                    string key = Read(doc, "keyMaterial");
                     m_joined = m_inRange.FirstOrDefault(r => r.Network.dot11Ssid.ToString() == ssid
                         && TextOf(s_authText, (uint)r.Network.dot11DefaultAuthAlgorithm) == auth
                         && TextOf(s_cipherText, (uint)r.Network.dot11DefaultCipherAlgorithm) == cipher
@@ -363,14 +364,19 @@ namespace SystemCore.Common.NetworkProvider
             /// The text of the first element of that name, below the first element named parent
             /// where one is given; "" where there is none.
             /// </summary>
-            private static string Read(string xml, string name, string parent = null)
+            private static string Read(XmlDocument doc, string name, string parent = null)
+            {
+                XmlElement scope = parent == null ? doc.DocumentElement : (XmlElement)doc.GetElementsByTagName(parent)[0];
+                XmlNode node = scope == null ? null : scope.GetElementsByTagName(name)[0];
+                return node == null ? "" : node.InnerText;
+            }
+
+            private static XmlDocument Load(string xml)
             {
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.LoadXml(xml);
-                XmlElement scope = parent == null ? doc.DocumentElement : (XmlElement)doc.GetElementsByTagName(parent)[0];
-                XmlNode node = scope == null ? null : scope.GetElementsByTagName(name)[0];
-                return node == null ? "" : node.InnerText;
+                return doc;
             }
 
             private static string ProfileXml(string ssid, ScanReply reply)
