@@ -351,7 +351,7 @@ namespace WA10WifiSetupTool.Sources
                                     CEIINFO_LOGTYPE.CEIINFOLOG_ERROR);
                 CMessageBox mBox = new CMessageBox();
                 mBox.Show(CMessageBox.MSGBOXSTRINGTYPE.MSG_WAR_CANNOTCONNECT_AUTO, CMessageBox.MSGBOXTYPE.OK,
-                    m_currentConnectNW.GetNetworkName());
+                    m_currentConnectNW?.GetNetworkName());
             }
         }
 

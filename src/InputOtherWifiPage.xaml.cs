@@ -81,7 +81,7 @@ namespace WA10WifiSetupTool.Sources
                 //キーセキュリティ情報はクリアしておく
                 this.isShowSecurityKey.IsChecked = false;
                 security_key_pass.Password = "";
-                security_key_pass.Password = security_key_txt.Text;
+                security_key_txt.Text = "";
 
                 //キーセキュリティ入力項目をアウト
                 this.label_inputSetupWifiInfo_sub1.Visibility = Visibility.Collapsed;

@@ -70,8 +70,8 @@ namespace WA10WifiSetupTool.Sources.Utility
             // IsEqual converts the SSID the same way, so stored names compare equal to scanned
             // ones.
             m_strNetworkName = info.dot11Ssid.ToString();
-            // Signal quality is stored as given in the RSSI field.
-            m_nRSSI = (int)info.wlanSignalQuality;
+            // Signal quality 0..100 stands for -100..-50 dBm.
+            m_nRSSI = (int)info.wlanSignalQuality / 2 - 100;
 
             // 暗号化の種類を取得（AES/WEP/TKIP）
             m_nEncryptionMethod = (int)info.dot11DefaultCipherAlgorithm;

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using SystemCore.Common.NetworkProvider;
+using WiFi.Win32.Interop;
 using WA10WifiSetupTool.Sources;
 using WA10WifiSetupTool.Sources.Utility;
 using Xunit;
@@ -32,9 +35,37 @@ namespace WifiConnectionTool.Tests
                 string[] found = Enumerable.Range(0, manager.GetWirelessNetworkCount())
                                            .Select(i => manager.GetWirelessNetwork(i).GetNetworkName()).ToArray();
                 Assert.Equal(new[] { "WA10123456", "WA10654321" }, found);
+                // Quality 80 is -60 dBm, quality 70 is -65 dBm.
+                Assert.Equal(new[] { 1, 2 }, Enumerable.Range(0, 2).Select(i => manager.GetWirelessNetwork(i).GetSignalIntensity()));
             }
             finally
             {
+                Environment.SetEnvironmentVariable("WLAN_STANDIN_NETWORKS", null);
+                File.Delete(networks);
+            }
+        }
+
+        [Fact]
+        public void ProfileOfASharedKeyWepNetworkJoinsIt()
+        {
+            string networks = Path.GetTempFileName();
+            File.WriteAllLines(networks, new[] { "OfficeWep\t2\t0x101\t60\tabcde" });
+            Environment.SetEnvironmentVariable("WLAN_STANDIN_NETWORKS", networks);
+            WlanClient.WlanInterface wlanIface = new WlanClient().Interfaces[0];
+            try
+            {
+                wlanIface.Scan();
+                CWirelessNetwork network = new CWirelessNetwork("OfficeWep", -70, 0x101, 2);
+                network.SetPassword("abcde");
+                // ConnectNetwork hands the interface this profile.
+                string profileXml = (string)typeof(CWirelessNetworkManager).GetMethod("getProfileXml", BindingFlags.NonPublic | BindingFlags.Static)
+                                                                         .Invoke(null, new object[] { network });
+                wlanIface.SetProfile(Wlan.WlanProfileFlags.AllUser, profileXml, true);
+                Assert.True(wlanIface.ConnectSynchronously(Wlan.WlanConnectionMode.Profile, Wlan.Dot11BssType.Any, "OfficeWep", 10000));
+            }
+            finally
+            {
+                wlanIface.Disconnect();
                 Environment.SetEnvironmentVariable("WLAN_STANDIN_NETWORKS", null);
                 File.Delete(networks);
             }
