@@ -11,10 +11,8 @@ using System.IO;
 using System.Linq;
 using System.Security;
 using System.Xml;
-using WiFi.Win32.Interop;
-using WiFi.Win32.Reply;
 
-namespace WindowsNativeDotNet
+namespace NativeWifi
 {
     /// <summary>
     /// Windows' DOT11 algorithm enums under their native names.
@@ -38,10 +36,7 @@ namespace WindowsNativeDotNet
             DOT11_CIPHER_ALGO_CCMP = 4
         }
     }
-}
 
-namespace WiFi.Win32.Interop
-{
     /// <summary>
     /// The structs and enums of the Native Wifi API.
     /// </summary>
@@ -136,10 +131,7 @@ namespace WiFi.Win32.Interop
             public string profileName;
         }
     }
-}
 
-namespace WiFi.Win32.Reply
-{
     /// <summary>
     /// One network that answers a scan, as a line of the networks file gives it.
     /// </summary>
@@ -185,10 +177,7 @@ namespace WiFi.Win32.Reply
             return Convert.ToUInt32(text, text.StartsWith("0x") ? 16 : 10);
         }
     }
-}
 
-namespace SystemCore.Common.NetworkProvider
-{
     public class WlanClient : IDisposable
     {
         private static readonly WlanInterface s_interface = new WlanInterface();

@@ -1,5 +1,4 @@
-using WiFi.Win32.Interop;
-using WindowsNativeDotNet;
+using NativeWifi;
 
 namespace WA10WifiSetupTool.Sources.Utility
 {
