@@ -7,6 +7,7 @@ using WA10WifiSetupTool.Sources.Utility;
 using ScannerManagementServiceLibrary;
 using System.IO;
 using System.Threading.Tasks;
+using NativeWifi;
 
 namespace WA10WifiSetupTool.Sources
 {
@@ -142,11 +143,11 @@ namespace WA10WifiSetupTool.Sources
                         break;
                     case ECHILDPAGE_TRANS.WIFIMETHOD:       // 接続先選択->(一覧/入力/設定中)画面
                         int iSelectWifiInfoMethod = m_pWifiMethod.getSelecWifiInfoMethod();
-                        if (iSelectWifiInfoMethod == 0) {   // Wifiフォルダなので、設定中へ
+                        if (iSelectWifiInfoMethod == (int)EWIFIMETHOD.CURCONNECTWIFI) {   // Wifiフォルダなので、設定中へ
                             this.m_setupWifiInfo = m_pWifiMethod.getCurrentWifiInfo();
                             setupWifiToDevice(m_setupDeviceList, m_setupWifiInfo);
                         }
-                        else if (iSelectWifiInfoMethod == 1) { // Wifiリスト画面へ
+                        else if (iSelectWifiInfoMethod == (int)EWIFIMETHOD.LISTWIFI) { // Wifiリスト画面へ
                             try {
                                 m_pAvailWifiList.updateWifiList();
                                 m_currentPage = ECHILDPAGE_TRANS.AVAILWIFI;
@@ -164,7 +165,7 @@ namespace WA10WifiSetupTool.Sources
                                     cwle.Message.ToString());
                             }
                         }
-                        else if (iSelectWifiInfoMethod == 2) { // Wifiテキスト入力画面へ
+                        else if (iSelectWifiInfoMethod == (int)EWIFIMETHOD.INPUTOTHER) { // Wifiテキスト入力画面へ
                             m_currentPage = ECHILDPAGE_TRANS.INPUTOTHERWIFI;
                             updateBackgroundBase();
                             m_childPage_navi.Navigate(m_pInputOtherWifi);
@@ -369,7 +370,7 @@ namespace WA10WifiSetupTool.Sources
                                 "btn_next_Click: " + connectTargetWA10ap_Mess,
                                 CEIINFO_LOGTYPE.CEIINFOLOG_DEBUG);
 
-            if (m_setupWifiInfo.GetAuthMethod() == 1) {
+            if (m_setupWifiInfo.GetAuthMethod() == (int)Wlan.Dot11AuthAlgorithm.IEEE80211_Open) {
                 if (testConnectWifiAP(this.m_setupWifiInfo)) {
                     setupWifiToDevice(m_setupDeviceList, m_setupWifiInfo);
                     return true;
@@ -380,13 +381,13 @@ namespace WA10WifiSetupTool.Sources
             }
             else {
                 // 暗号化方式を切り替えて接続を試す
-                m_setupWifiInfo.SetEncryptionMethod(4);
+                m_setupWifiInfo.SetEncryptionMethod((int)Wlan.Dot11CipherAlgorithm.CCMP);
                 if (testConnectWifiAP(this.m_setupWifiInfo)) {
                     setupWifiToDevice(m_setupDeviceList, m_setupWifiInfo);
                     return true;
                 }
 
-                m_setupWifiInfo.SetEncryptionMethod(2);
+                m_setupWifiInfo.SetEncryptionMethod((int)Wlan.Dot11CipherAlgorithm.TKIP);
                 if (testConnectWifiAP(this.m_setupWifiInfo)) {
                     setupWifiToDevice(m_setupDeviceList, m_setupWifiInfo);
                     return true;
@@ -402,13 +403,13 @@ namespace WA10WifiSetupTool.Sources
                                     CEIINFO_LOGTYPE.CEIINFOLOG_DEBUG);
 
                 // 取り直した情報で、もう一度暗号化方式を切り替えて試す
-                m_setupWifiInfo.SetEncryptionMethod(4);
+                m_setupWifiInfo.SetEncryptionMethod((int)Wlan.Dot11CipherAlgorithm.CCMP);
                 if (testConnectWifiAP(this.m_setupWifiInfo)) {
                     setupWifiToDevice(m_setupDeviceList, m_setupWifiInfo);
                     return true;
                 }
 
-                m_setupWifiInfo.SetEncryptionMethod(2);
+                m_setupWifiInfo.SetEncryptionMethod((int)Wlan.Dot11CipherAlgorithm.TKIP);
                 if (testConnectWifiAP(this.m_setupWifiInfo)) {
                     setupWifiToDevice(m_setupDeviceList, m_setupWifiInfo);
                     return true;

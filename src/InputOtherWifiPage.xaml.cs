@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using WA10WifiSetupTool.Sources.Utility;
+using NativeWifi;
 
 
 namespace WA10WifiSetupTool.Sources
@@ -178,25 +179,25 @@ namespace WA10WifiSetupTool.Sources
                 //入力したもののAuthに従ってwifiTableに値を格納
                 case "NONE":
                     // The NONE case sets no password on wifiTable.
-                    wifiTable.SetEncryptionMethod(0);
-                    wifiTable.SetAuthMethod(1);
+                    wifiTable.SetEncryptionMethod((int)Wlan.Dot11CipherAlgorithm.None);
+                    wifiTable.SetAuthMethod((int)Wlan.Dot11AuthAlgorithm.IEEE80211_Open);
                     break;
                 case "WEP":
-                    wifiTable.SetEncryptionMethod(257);
-                    wifiTable.SetAuthMethod(1);
+                    wifiTable.SetEncryptionMethod((int)Wlan.Dot11CipherAlgorithm.WEP);
+                    wifiTable.SetAuthMethod((int)Wlan.Dot11AuthAlgorithm.IEEE80211_Open);
                     wifiTable.SetPassword(security_key_pass.Password);
                     break;
                 case "WPA/WPA2 PSK":
-                    // tryGet chooses auth code 4 instead of 7. The key passed is the same either
+                    // tryGet chooses WPA-PSK instead of WPA2-PSK. The key passed is the same either
                     // way.
                     if (!tryGet)
                     {
-                        wifiTable.SetAuthMethod(7); //WPA-2PSK AES
+                        wifiTable.SetAuthMethod((int)Wlan.Dot11AuthAlgorithm.RSNA_PSK); //WPA-2PSK AES
                         wifiTable.SetPassword(security_key_pass.Password);
                     }
                     else
                     {
-                        wifiTable.SetAuthMethod(4); //WPA-PSK AES
+                        wifiTable.SetAuthMethod((int)Wlan.Dot11AuthAlgorithm.WPA_PSK); //WPA-PSK AES
                         wifiTable.SetPassword(security_key_pass.Password);
                     }
                     break;
