@@ -162,7 +162,7 @@ namespace WA10WifiSetupTool.Sources
                                                     CEIINFO_LOGTYPE.CEIINFOLOG_ERROR);
                                 CMessageBox mBox = new CMessageBox();
                                 mBox.Show(CMessageBox.MSGBOXSTRINGTYPE.MSG_ERROR_CANNOT_GETWIFI, CMessageBox.MSGBOXTYPE.OK,
-                                    cwle.Message.ToString());
+                                    cwle.Message);
                             }
                         }
                         else if (iSelectWifiInfoMethod == (int)EWIFIMETHOD.INPUTOTHER) { // Wifiテキスト入力画面へ

@@ -67,7 +67,7 @@ namespace WA10WifiSetupTool.Sources
             {
                 m_writelog.WRITELOG(this.GetType().Name, MethodBase.GetCurrentMethod().Name, ex.ToString(), CEIINFO_LOGTYPE.CEIINFOLOG_ERROR);
                 CMessageBox box = new CMessageBox();
-                box.Show(CMessageBox.MSGBOXSTRINGTYPE.MSG_ERROR_CANNOT_GETWIFI, CMessageBox.MSGBOXTYPE.OK, ex.Message.ToString());
+                box.Show(CMessageBox.MSGBOXSTRINGTYPE.MSG_ERROR_CANNOT_GETWIFI, CMessageBox.MSGBOXTYPE.OK, ex.Message);
             }
         }
 

@@ -181,7 +181,7 @@ namespace WA10WifiSetupTool.Sources
             {
                 // Win32Exception becomes a message and false. Other exceptions pass to the caller.
                 CMessageBox box = new CMessageBox();
-                box.Show(CMessageBox.MSGBOXSTRINGTYPE.MSG_ERROR_CANNOT_GETWIFI, CMessageBox.MSGBOXTYPE.OK, ex.Message.ToString());
+                box.Show(CMessageBox.MSGBOXSTRINGTYPE.MSG_ERROR_CANNOT_GETWIFI, CMessageBox.MSGBOXTYPE.OK, ex.Message);
                 return false;
             }
             return true;

@@ -168,7 +168,7 @@ namespace WA10WifiSetupTool.Sources
                     CMessageBox msgbox = new CMessageBox();
                     msgbox.Show(CMessageBox.MSGBOXSTRINGTYPE.MSG_ERROR_CANNOT_GETWIFI,
                                 CMessageBox.MSGBOXTYPE.OK,
-                                ex.Message.ToString());
+                                ex.Message);
                 }
                 // Unchecking raises Unchecked, which clears the current-connection label.
                 radiobtn_setupWifiSelect1.IsChecked = false;

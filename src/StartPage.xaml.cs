@@ -149,11 +149,8 @@ namespace WA10WifiSetupTool.Sources
         }
         private void menuItem_LogSettings_Click(object sender, RoutedEventArgs e)
         {
-            // This value is always overwritten on the next line. The cast to ushort below keeps
-            // only the low 16 bits of the LCID.
-            int culture = 1033;               // "English"
-
-            culture = System.Threading.Thread.CurrentThread.CurrentCulture.LCID;
+            // The cast to ushort below keeps only the low 16 bits of the LCID.
+            int culture = System.Threading.Thread.CurrentThread.CurrentCulture.LCID;
 
             // 実行アセンブリから、モジュールを取得
             System.Reflection.Module module = System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0];

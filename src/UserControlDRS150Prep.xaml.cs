@@ -64,8 +64,7 @@ namespace WA10WifiSetupTool.Sources
                 // R50 swaps only the first picture and keeps the Proc1 sentence, the count of
                 // seven and the order.
                 string line = string.Format(@"/WifiConnectionTool;component/Images/{0}/1_R50.png", curtLang);
-                string line2 = string.Format("label_prepDRS150Proc1");
-                string word1 = (string)Application.Current.FindResource(line2);
+                string word1 = (string)Application.Current.FindResource("label_prepDRS150Proc1");
 
                 // Exchange
                 m_listBox.RemoveAt(0);

@@ -19,7 +19,6 @@ namespace WA10WifiSetupTool.Sources.Utility
             //次のように取得した場合，現在の文化圏のカルチャ名が表示される
             System.Globalization.CultureInfo ci =
                 System.Threading.Thread.CurrentThread.CurrentCulture;
-            string Name = ci.Parent.Name.ToString(); //カルチャ名
             int LCID = ci.Parent.LCID;               //使用しているロケールID
             int lcidW = ci.LCID;
             switch (LCID)
@@ -83,7 +82,6 @@ namespace WA10WifiSetupTool.Sources.Utility
             string retPath = "english";   
             System.Globalization.CultureInfo ci =
                 System.Threading.Thread.CurrentThread.CurrentCulture;
-            string Name = ci.Parent.Name.ToString(); //カルチャ名
             int LCID = ci.Parent.LCID;               //使用しているロケールID
             int lcidW = ci.LCID;
 
