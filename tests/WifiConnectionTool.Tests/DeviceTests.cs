@@ -54,7 +54,7 @@ namespace WifiConnectionTool.Tests
             try
             {
                 wlanIface.Scan();
-                CWirelessNetwork network = new CWirelessNetwork("OfficeWep", -70, 0x101, 2);
+                CWirelessNetwork network = new CWirelessNetwork("OfficeWep", -70, (int)Wlan.Dot11CipherAlgorithm.WEP, (int)Wlan.Dot11AuthAlgorithm.IEEE80211_SharedKey);
                 network.SetPassword("abcde");
                 // ConnectNetwork hands the interface this profile.
                 string profileXml = (string)typeof(CWirelessNetworkManager).GetMethod("getProfileXml", BindingFlags.NonPublic | BindingFlags.Static)
